@@ -27,7 +27,7 @@ public static class MainMenu
 		return menu;
 	}
 
-	static GameObject Button(string name, float x, float y)
+	public static GameObject Button(string name, float x, float y)
 	{
 		GameObject button = new GameObject(name);
 		button.transform.position = new Vector3(x, y, 10);
