@@ -233,7 +233,7 @@ public class GameController : MonoBehaviour {
 			{
 				Debug.Log ("fire button pressed");
 				Vector3 direction = muzzleTransform.transform.TransformDirection (Vector3.forward);
-				if (Physics.Raycast(muzzleTransform.transform.position, direction, 10)) 
+				if (Physics.Raycast(muzzleTransform.transform.position, direction, out hit, 10)) 
 				{
 					if(hit.collider.tag=="Finish")
 					{
@@ -271,6 +271,16 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
+
+	void OnGUI()
+	{
+		// The fire area is drawn bottom right while playing; FixedUpdate tests touches against it.
+		if(!isPaused && !isGameover)
+		{
+			FireRect = new Rect(Screen.width - Utils.getX(150), Screen.height - Utils.getY(150), Utils.getX(controls.FireButton.width), Utils.getY(controls.FireButton.height));
+			GUI.DrawTexture(FireRect, controls.FireButton);
+		}
+	}
 	
 	IEnumerator DelayedShot(float delay){
 		// Wait for the specified delay time before continuing.

@@ -14,6 +14,7 @@ namespace UnityEngine
 	public record struct Vector3(float x, float y, float z)
 	{
 		public Vector3(float x, float y) : this(x, y, 0) { }
+		public override string ToString() => $"({x}, {y}, {z})";
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
