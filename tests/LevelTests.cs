@@ -167,4 +167,232 @@ public class LevelTests : EngineTest
 		Assert.True(GameController.isGameover);
 		Assert.Single(Engine.log, "PlayOneShot Fail");
 	}
+
+	[Fact]
+	public void GameManagerBoardsParksAndLeaves()
+	{
+		Camera cam = Cam();
+		GameManager manager = cam.gameObject.AddComponent<GameManager>();
+		SmoothFollow follow = cam.gameObject.AddComponent<SmoothFollow>();
+		SmoothFollow manSign = new GameObject("PoliceMansign").AddComponent<SmoothFollow>();
+		GameObject carSign = new GameObject("PoliceCarsign");
+		manager.controllerCamera = cam.gameObject;
+		manager.SwitchView = MainMenu.Button("Board", 0, 0);
+		manager.SwitchView.transform.parent = cam.transform;
+		(manager.policeMan, manager.joysticks, manager.policeCar) = (new GameObject("Man"), new GameObject("Sticks"), new GameObject("Car"));
+		manager.policeCar.AddComponent<Rigidbody>();
+		(manager.enemyGangster, manager.EnemyMapSign) = (new GameObject("Gangster"), new GameObject("EnemySign"));
+		manager.enemyGangster.SetActive(false);
+		manager.EnemyMapSign.SetActive(false);
+		manager.Policeparking = MainMenu.Button("Parking", 0, 0);
+		manager.Policeparking.transform.position = new Vector3(50, -3, 50);
+		manager.Policeparking.transform.localScale = new Vector3(10, 1, 10);
+		manager.policeMan.transform.position = new Vector3(0, 1, 50);
+		manager.policeCar.transform.position = new Vector3(5, 0, 50);
+		Engine.Frame();
+		Assert.False(manager.SwitchView.activeSelf);
+		manager.policeMan.transform.position = new Vector3(3, 1, 50);
+		Engine.Frame();
+		Click(manager.SwitchView, cam);
+		Assert.False(manager.policeMan.activeSelf || manager.joysticks.activeSelf || carSign.activeSelf || manager.SwitchView.activeSelf);
+		Assert.True(GameManager.isplayerActive && manager.EnemyMapSign.activeSelf);
+		Assert.Equal((manager.policeCar.transform, manager.policeCar.transform), (follow.target, manSign.target));
+		Assert.Equal(new Vector3(5, 5, 40), cam.transform.position);
+
+		manager.policeCar.transform.position = new Vector3(50, 0, 50);
+		Engine.Frame();
+		Assert.True(manager.SwitchView.activeSelf && manager.enemyGangster.activeSelf && GameManager.isParked);
+		Assert.True(manager.policeCar.rigidbody.isKinematic);
+		Click(manager.SwitchView, cam);
+		Assert.True(manager.policeMan.activeSelf && !GameManager.isplayerActive);
+		Assert.Equal(new Vector3(55.5f, 1, 50), manager.policeMan.transform.position);
+		Assert.Same(manager.policeMan.transform, follow.target);
+	}
+
+	[Fact]
+	public void EnemyWalksRunsFallsAndIsCaught()
+	{
+		Level();
+		GameObject enemyObject = new GameObject("Enemy");
+		CharacterController cc = enemyObject.AddComponent<CharacterController>();
+		cc.isGrounded = true;
+		Animator animator = enemyObject.AddComponent<Animator>();
+		Enemy enemy = enemyObject.AddComponent<Enemy>();
+		Vector3 a = new Vector3(0, 0, 4), b = new Vector3(4, 0, 4);
+		enemy.Waypoints = new[] { new GameObject(), new GameObject() };
+		enemy.Waypoints[0].transform.position = a;
+		enemy.Waypoints[1].transform.position = b;
+		(enemy.speed, enemy.Enemyprefab, enemy.EnemyMan) = (10, new GameObject("Caught"), new GameObject("Cop"));
+		enemy.EnemyMan.transform.position = new Vector3(100, 0, 0);
+		var path = Enumerable.Range(0, 30).Select(i => { Engine.Frame(0.1f); return enemy.transform.position; }).ToList();
+		int atB = path.FindIndex(p => Vector3.Distance(p, b) < 1.5f);
+		Assert.True(atB > 0 && path.Skip(atB).Any(p => Vector3.Distance(p, a) < 1.5f));
+		Assert.All(path, p => Assert.Equal(0, p.y));
+
+		GameManager.isParked = true;
+		cc.isGrounded = false;
+		Engine.Frame(0.1f);
+		Assert.True(animator.GetBool("ToRun"));
+		Assert.Equal(6, enemy.speed);
+		Assert.Equal(-1, enemy.transform.position.y, 3);
+		enemy.EnemyMan.transform.position = enemy.transform.position;
+		Engine.Frame();
+		Assert.True(enemy == null && GameController.isGameover);
+		Assert.NotNull(GameObject.Find("Caught(Clone)"));
+	}
+
+	[Fact]
+	public void PoliceScriptAndMoveAroundFollowTheJoysticks()
+	{
+		Joystick stick = new GameObject("Stick").AddComponent<Joystick>();
+		stick.touchZone = new Rect(0, 0, 200, 200);
+		GameObject man = new GameObject("Man");
+		CharacterController cc = man.AddComponent<CharacterController>();
+		cc.isGrounded = true;
+		UnityEngine.Animation anim = man.AddComponent<UnityEngine.Animation>();
+		anim.AddClip("walk", 10);
+		anim.AddClip("Run", 10);
+		PoliceScript police = man.AddComponent<PoliceScript>();
+		(police.joyStickLeft, police.speed) = (stick, 5);
+		stick.enabled = false;
+		stick.position = new Vector2(0, 0.5f);
+		Frames(11, 0.1f);
+		Assert.Equal(new Vector2(0, 0), stick.position);
+		stick.enabled = Engine.mouseHeld = true;
+		float z = man.transform.position.z;
+		foreach ((float y, float step, string clip) in new[] { (150f, 0.5f, "walk"), (190f, 1f, "Run"), (50f, -0.5f, "walk") })
+		{
+			Engine.mousePosition = new Vector3(100, y, 0);
+			Engine.Frame(0.1f);
+			Assert.Equal(z += step, man.transform.position.z, 3);
+			Assert.True(anim.IsPlaying(clip));
+		}
+		Engine.mousePosition = new Vector3(190, 100, 0);
+		Engine.Frame(0.1f);
+		Assert.Equal(2.5f, man.transform.eulerAngles.y, 3);
+		Assert.False(anim.IsPlaying("walk"));
+		cc.isGrounded = false;
+		Engine.Frame(0.1f);
+		Assert.Equal(-1, man.transform.position.y, 3);
+
+		Engine.Reset();
+		Joystick left = new GameObject("Left") { tag = "LeftJoystick" }.AddComponent<Joystick>();
+		Joystick right = new GameObject("Right") { tag = "RightJoystick" }.AddComponent<Joystick>();
+		(left.touchZone, right.touchZone) = (new Rect(0, 0, 200, 200), new Rect(600, 0, 200, 200));
+		GameObject mover = new GameObject("Mover");
+		mover.AddComponent<UnityEngine.Animation>().AddClip("Take 001", 1);
+		mover.AddComponent<MoveAround>();
+		Engine.Touch(new Vector2(190, 190), TouchPhase.Began);
+		Engine.Touch(new Vector2(700, 10), TouchPhase.Began);
+		Frames(2);
+		Vector3 before = mover.transform.position;
+		Engine.Frame();
+		Assert.Equal(new Vector3(0.1f, 0, 0.1f), mover.transform.position - before);
+		Assert.Equal(360 - 0.9f, mover.transform.eulerAngles.y, 3);
+		Assert.True(mover.animation.IsPlaying("Take 001"));
+	}
+
+	[Fact]
+	public void RotateArrowSteersWhileTouched()
+	{
+		RotateArrow arrows = new GameObject().AddComponent<RotateArrow>();
+		(arrows.lefttex, arrows.Right) = (new Texture2D(100, 100) { name = "left" }, new Texture2D(100, 100) { name = "right" });
+		GameManager.isplayerActive = false;
+		Engine.Frame();
+		Assert.DoesNotContain("DrawTexture left", Engine.log);
+		GameManager.isplayerActive = true;
+		foreach ((float x, float sign) in new[] { (70f, -1f), (200f, 1f) })
+		{
+			Engine.Touch(new Vector2(x, 100), TouchPhase.Began);
+			Frames(5);
+			Assert.Equal(sign * 0.5f, RotateArrow.SteeringEular, 3);
+			Engine.touches.Clear();
+			Engine.Touch(new Vector2(x, 100), TouchPhase.Ended);
+			Engine.Frame();
+			Assert.Equal(0, RotateArrow.SteeringEular);
+		}
+		Assert.Contains("DrawTexture left", Engine.log);
+		Assert.Contains("DrawTexture right", Engine.log);
+	}
+
+	[Fact]
+	public void PauseDialogCameraSwitchAndPassengerScene()
+	{
+		Camera cam = Cam();
+		DialogsScripts dialogs = cam.gameObject.AddComponent<DialogsScripts>();
+		(dialogs.hcamera, dialogs.pausebutton, dialogs.pausedalog) = (cam, MainMenu.Button("Pause", -3, 0), new GameObject("PauseDialog"));
+		CameraSwitch cameraSwitch = cam.gameObject.AddComponent<CameraSwitch>();
+		(cameraSwitch.hcamera, cameraSwitch.insidecamera) = (cam, new GameObject("Inside"));
+		GameObject switchButton = MainMenu.Button("cameraSwitch1", 3, 0);
+		Engine.Frame();
+		Assert.False(dialogs.pausedalog.activeSelf);
+		Click(dialogs.pausebutton, cam);
+		Assert.True(dialogs.pausedalog.activeSelf);
+		Click(switchButton, cam);
+		Assert.True(cameraSwitch.insidecamera.activeSelf && CameraSwitch.wasInner);
+		Click(switchButton, cam);
+		Assert.False(cameraSwitch.insidecamera.activeSelf);
+
+		Detectioncustom detector = new GameObject("Detector").AddComponent<Detectioncustom>();
+		detector.transform.position = new Vector3(0, 5, 100);
+		(detector.maincam, detector.sidecam) = (new GameObject().AddComponent<Camera>(), new GameObject().AddComponent<Camera>());
+		detector.target = MainMenu.Button("Stop", 0, 0);
+		detector.target.transform.position = new Vector3(0, 0, 100);
+		detector.Passengers = new GameObject("Passengers");
+		detector.Passengers.AddComponent<UnityEngine.Animation>().AddClip("walking animation", 1);
+		Frames(15, 0.5f);
+		Assert.True(detector.Passengers.activeSelf && detector.sidecam.enabled && !detector.maincam.enabled);
+		Assert.Equal(1.5f, detector.Passengers.transform.position.z, 3);
+		Frames(3, 0.5f);
+		Assert.False(detector.Passengers.activeSelf || detector.sidecam.enabled);
+		Assert.True(detector.maincam.enabled);
+	}
+
+	[Fact]
+	public void CoinsAreCollectedOrExpireAndLifeBoxBlinks()
+	{
+		GameObject parent = new GameObject("Coins");
+		parent.AddComponent<UnityEngine.Animation>().AddClip("CoinCollisionAnimation", 1);
+		CoinScript coin = new GameObject("Coin").AddComponent<CoinScript>();
+		coin.transform.parent = parent.transform;
+		coin.transform.localScale = new Vector3(0.05f, 0.05f, 0.05f);
+		coin.IsRotate = true;
+		int ticks = 0;
+		coin.Coin_Tick += q => ticks += q;
+		Frames(2);
+		Assert.Equal(4, coin.transform.eulerAngles.y, 3);
+		Engine.Message(coin.gameObject, "OnTriggerEnter", coin.collider);
+		Engine.Message(coin.gameObject, "OnTriggerEnter", coin.collider);
+		Assert.Equal(1, ticks);
+		Assert.True(parent.animation.IsPlaying("CoinCollisionAnimation"));
+		Assert.Single(Engine.log, "PlayOneShot CoinGrab");
+		Frames(6);
+		Assert.Equal(46, coin.transform.eulerAngles.y, 3);
+		Frames(2);
+		Assert.False(coin.gameObject.activeSelf);
+
+		CoinScript other = new GameObject("Other").AddComponent<CoinScript>();
+		other.transform.parent = new GameObject("Lane").transform;
+		GameObject timers = new GameObject("Timers");
+		timers.SetActive(false);
+		other.SetTimer(timers.AddComponent<Timer>());
+		other.GetTimer().SetTimeDuration(1);
+		Frames(2, 0.4f);
+		Assert.True(other.gameObject.activeSelf);
+		Engine.Frame(0.4f);
+		Assert.False(other.gameObject.activeSelf || other.transform.parent.gameObject.activeSelf);
+
+		SpritesheetAnimation lifeBox = new GameObject().AddComponent<SpritesheetAnimation>();
+		Engine.Frame();
+		lifeBox.Animate(1, timers);
+		Frames(10, 0.1f);
+		Assert.Contains("DrawTexture life box2", Engine.log);
+		Engine.log.Clear();
+		Frames(10, 0.1f);
+		Assert.All(Engine.log, e => Assert.Equal("DrawTexture life box", e));
+		lifeBox.SetActive(false);
+		Engine.log.Clear();
+		Engine.Frame();
+		Assert.Empty(Engine.log);
+	}
 }
