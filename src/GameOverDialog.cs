@@ -161,7 +161,7 @@ public class GameOverDialog
 			GUI.Label (new Rect(Utils.getX (380), Utils.getY(185), Utils.getY (200), Utils.getY(100)), 
 			           PlayerPrefs.GetInt ("coins_level"+(Application.loadedLevel-4))+"");
 			GUI.Label (new Rect(Utils.getX (380), Utils.getY(240), Utils.getX (200), Utils.getY(100)), 
-			           PlayerPrefs.GetString ("time")+"");
+			           PlayerPrefs.GetInt ("time")+"");
 			
 		}
 	}
