@@ -148,15 +148,11 @@ namespace UnityEngine
 		public bool enabled = true;
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) => this.seconds = seconds;
 	}
-
-	public class Coroutine { }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -172,16 +168,15 @@ namespace UnityEngine
 		internal bool started;
 		internal List<Routine> routines = new List<Routine>();
 
-		public Coroutine StartCoroutine(IEnumerator routine) => Run(new Routine { body = routine });
+		public void StartCoroutine(IEnumerator routine) => Run(new Routine { body = routine });
 
-		public Coroutine StartCoroutine(string methodName, object value) =>
+		public void StartCoroutine(string methodName, object value) =>
 			Run(new Routine { name = methodName, body = (IEnumerator)Engine.Send(this, methodName, value) });
 
-		Coroutine Run(Routine r)
+		void Run(Routine r)
 		{
 			routines.Add(r);
 			Step(r);
-			return new Coroutine();
 		}
 
 		// Runs the routine to its next yield; false once it has ended or been stopped.
