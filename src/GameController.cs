@@ -271,7 +271,6 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
-
 	void OnGUI()
 	{
 		// The fire area is drawn bottom right while playing; FixedUpdate tests touches against it.
