@@ -20,7 +20,7 @@ public class UnlockCarDialog
 		this.button_no = (GUISkin)Resources.Load ("GUISkins/Game Play/Button_No", typeof(GUISkin));
 
 		this.rect = new Rect (Screen.width / 2 - Utils.getX ((float)dialog.width) / 2, 
-		                      Screen.height / 2 - Utils.getX ((float)dialog.height) / 2, 
+		                      Screen.height / 2 - Utils.getY ((float)dialog.height) / 2, 
 		                      Utils.getX ((float)dialog.width),
 		                      Utils.getY ((float)dialog.height));
 	}

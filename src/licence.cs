@@ -29,7 +29,7 @@ public class licence
 		if (ishow)
 			{
 			 rec = new Rect (Screen.width / 2 - Utils.getX ((float)dailogue.width) / 2,
-			                Screen.height / 2 - Utils.getX ((float)dailogue.height) / 2,
+			                Screen.height / 2 - Utils.getY ((float)dailogue.height) / 2,
 			                Utils.getX ((float)dailogue.width),
 			                Utils.getY ((float)dailogue.height));
 

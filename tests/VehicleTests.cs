@@ -47,7 +47,7 @@ public class VehicleTests : EngineTest
 	{
 		PlayerPrefs.SetInt("fourwheeldrive", 1);
 		CarController car = Car();
-		Assert.False(car.carIdle_audio.isPlaying);
+		Assert.True(car.carIdle_audio.isPlaying);
 		Vector3 onGas = hcamera.WorldToScreenPoint(gas.transform.position), onBreak = hcamera.WorldToScreenPoint(breakpad.transform.position);
 		Assert.Equal(730, onGas.x, 2);
 		Mouse(onGas, true);

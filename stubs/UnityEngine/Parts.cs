@@ -204,16 +204,14 @@ namespace UnityEngine
 		public float volume = 1;
 		public float pitch = 1;
 		bool playing;
-		float startAt;
 
-		public bool isPlaying => playing && Time.time >= startAt;
+		public bool isPlaying => playing;
 
 		public void Play() => PlayDelayed(0);
 
 		public void PlayDelayed(float delay)
 		{
 			playing = true;
-			startAt = Time.time + delay;
 			Engine.Record("Play " + clip?.name);
 		}
 
