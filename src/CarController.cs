@@ -150,7 +150,7 @@ public class CarController : MonoBehaviour {
 		Touch t;
 		int maxtouch =Input.touchCount;
 		if(maxtouch == 0){
-				if(platform == 11 || platform == 8){
+				if(platform == 11 || platform == 8 || !Input.GetMouseButton(0)){
 	                    power = 0.0f;
 						brake = 0;
 						apply_brakes=false;
@@ -166,7 +166,7 @@ public class CarController : MonoBehaviour {
 
 
 					if (Input.GetMouseButton(0) && (hit.collider.gameObject as GameObject).name == "Gas") {
-		            	
+						touchDown = true;
 						apply_gas=true;
 						apply_brakes=false;
 						}

@@ -73,7 +73,7 @@ public class CoinScript : MonoBehaviour {
 		void  OnTriggerEnter ( Collider collider  ){
 			  if(!IsCollided()){
 			transform.parent.animation.Play("CoinCollisionAnimation");
-			audio.PlayOneShot(sound_coinGrab);
+			audio.clip = sound_coinGrab;
 				Coin_Tick(1);
 				SetCollided(true);
 

@@ -300,7 +300,7 @@ public class GameController : MonoBehaviour {
 	{
 		GameObject TimerObj = new GameObject ("TimerGame");
 		t = TimerObj.AddComponent<Timer> ();
-		t.SetTimeDuration (90);
+		t.SetTimeDuration (timePerLevel[Application.loadedLevel-2]);
 		t.Start();
 		Debug.Log("Timer Start");		
 	}
@@ -457,7 +457,7 @@ public class GameController : MonoBehaviour {
 		TimeScore.gameObject.SetActive(true);
 		TimeScore.text = (PlayerPrefs.GetInt("time")).ToString()+" Sec";
 		MoneyScore.gameObject.SetActive(true);
-		MoneyScore.text = ScoreCalculate().ToString();
+		MoneyScore.text = "0";
 		
 		Time.timeScale = 0;
 	}

@@ -44,7 +44,7 @@ public class MoveAround : MonoBehaviour
     }
     
     if(joyStickLeft.position.y < 0)
-      deltaX -= .01f; 
+      deltaX -= .1f; 
 
     if(joyStickLeft.position.y > 0) {
       animation.Play ("Take 001");

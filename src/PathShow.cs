@@ -14,7 +14,7 @@ public class PathShow : MonoBehaviour {
 		for(int i=0;i<AllPaths.Length;i++){
 			if (i > 1 && AllPaths[i] != transform) {
 				int previ = i - 1;
-				Gizmos.color = Color.blue;		
+				Gizmos.color = Cgizmoz;		
 				Gizmos.DrawLine (AllPaths [previ].position, AllPaths [i].position);
 			}
 		}

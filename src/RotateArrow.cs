@@ -11,6 +11,7 @@ public class RotateArrow : MonoBehaviour {
 	private bool left, right;
 	public static float SteeringEular;
 	private bool draw;
+	private int steerFinger;
 	
 	void Start () {
 		SteeringEular = 0;
@@ -36,23 +37,26 @@ public class RotateArrow : MonoBehaviour {
 				if (LeftRect.Contains(fingerPos)){
   			  right = true;
   			  left = false;
+  			  steerFinger = t.fingerId;
   				}
 
   				if (RightRect.Contains(fingerPos)){
   			  left = true;
   			  right = false;
+  			  steerFinger = t.fingerId;
   			   }
 		  }
 			
 		  if(t.phase == TouchPhase.Ended)
 		  {
-  			if (LeftRect.Contains(fingerPos)){
+  			// The steering finger may have slid off its button, so it also clears wherever it lifts.
+  			if (LeftRect.Contains(fingerPos) || t.fingerId == steerFinger){
   			  right = false;
   			  Steeringtemp = 0;
   			  SteeringEular = 0;
   			 }
  
- 				if (RightRect.Contains(fingerPos)){
+ 				if (RightRect.Contains(fingerPos) || t.fingerId == steerFinger){
   			  left = false;
   				Steeringtemp = 0;
   				SteeringEular = 0;

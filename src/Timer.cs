@@ -28,6 +28,9 @@ public class Timer : MonoBehaviour {
     }
 
 	void Update() {
+		// Only the level's timer, which GameController names "TimerGame", ends the game and shows
+		// the time; other timers fire only for the script that calls their Toggle.
+		if(name != "TimerGame") return;
 		// Toggle refreshes seconds, so it must run before the display below reads it; a firing
 		// ends the game and saves the elapsed seconds under "time".
 		if(Toggle() && !GameController.isGameover){
@@ -36,8 +39,8 @@ public class Timer : MonoBehaviour {
 		}
 
 		if(!isPaused && !GameController.isGameover) {
-			// Shows time left; with timePerLevel[0] of 60 and 15 s elapsed it shows 45.
-			int disPlayTimer = GameController.timePerLevel[0] - (int)seconds;
+			// Shows time left; with 60 s for this level and 15 s elapsed it shows 45.
+			int disPlayTimer = GameController.timePerLevel[Application.loadedLevel-2] - (int)seconds;
 			TM.text =  disPlayTimer.ToString();
 			PlayerPrefs.SetInt("time",(int)seconds);
 		}

@@ -12,7 +12,7 @@ public class dotProduct : MonoBehaviour {
 		Vector3 dirToTarget = (target.transform.position - transform.position).normalized;
 
 		// This ranges from -1 to 1 and is 0 when the two directions are perpendicular.
-		float dotFwd = Vector3.Dot (transform.position.normalized, transform.right.normalized);
+		float dotFwd = Vector3.Dot (dirToTarget, transform.right.normalized);
 
 	}
 }

@@ -6,9 +6,11 @@ public class LevelTests : EngineTest
 {
 	GameController game;
 
-	// The level's main camera with GameController, its buttons in view, dialogs, texts and timer display.
+	// The level's main camera with GameController, its buttons in view, dialogs, texts and timer
+	// display, in level scene 2 unless a later one is set.
 	GameController Level()
 	{
+		Application.loadedLevel = System.Math.Max(Application.loadedLevel, 2);
 		Camera cam = Cam();
 		game = cam.gameObject.AddComponent<GameController>();
 		game.Hcamera = cam;
@@ -47,6 +49,13 @@ public class LevelTests : EngineTest
 		Assert.NotNull(GameObject.Find("TimerGame").GetComponent<Timer>());
 		Assert.Equal((TextAnchor.MiddleLeft, 13f), (game.TimeScore.anchor, game.TimeScore.characterSize));
 		Assert.Equal("90", GameObject.Find("TimerDisplay").GetComponent<TextMesh>().text);
+
+		Engine.Reset();
+		Application.loadedLevel = 4;
+		Level();
+		Frames(100, 1);
+		Assert.False(GameController.isGameover);
+		Assert.Equal("51", GameObject.Find("TimerDisplay").GetComponent<TextMesh>().text);
 	}
 
 	[Fact]
@@ -135,7 +144,7 @@ public class LevelTests : EngineTest
 		Frames(101);
 		Assert.Same(game.civilianKilled, game.Gamedialoge.GetComponent<SpriteRenderer>().sprite);
 		Assert.False(game.Nextbutton.activeSelf);
-		Assert.Equal("1000", game.MoneyScore.text);
+		Assert.Equal(("0", 0), (game.MoneyScore.text, PlayerPrefs.GetInt("Score")));
 
 		Engine.Reset();
 		Level().GameOverMessage(1);
@@ -290,6 +299,11 @@ public class LevelTests : EngineTest
 		Assert.Equal(new Vector3(0.1f, 0, 0.1f), mover.transform.position - before);
 		Assert.Equal(360 - 0.9f, mover.transform.eulerAngles.y, 3);
 		Assert.True(mover.animation.IsPlaying("Take 001"));
+		Engine.touches[0] = new Touch { position = new Vector2(100, 10), phase = TouchPhase.Moved };
+		Engine.Frame();
+		before = mover.transform.position;
+		Engine.Frame();
+		Assert.Equal(-0.1f, mover.transform.position.z - before.z, 3);
 	}
 
 	[Fact]
@@ -311,6 +325,13 @@ public class LevelTests : EngineTest
 			Engine.Frame();
 			Assert.Equal(0, RotateArrow.SteeringEular);
 		}
+		Engine.touches.Clear();
+		Engine.Touch(new Vector2(70, 100), TouchPhase.Began);
+		Frames(5);
+		Engine.touches.Clear();
+		Engine.Touch(new Vector2(400, 100), TouchPhase.Ended);
+		Frames(2);
+		Assert.Equal(0, RotateArrow.SteeringEular);
 		Assert.Contains("DrawTexture left", Engine.log);
 		Assert.Contains("DrawTexture right", Engine.log);
 	}
@@ -359,13 +380,15 @@ public class LevelTests : EngineTest
 		coin.IsRotate = true;
 		int ticks = 0;
 		coin.Coin_Tick += q => ticks += q;
+		PlayerPrefs.SetInt("sound", 1);
 		Frames(2);
 		Assert.Equal(4, coin.transform.eulerAngles.y, 3);
 		Engine.Message(coin.gameObject, "OnTriggerEnter", coin.collider);
 		Engine.Message(coin.gameObject, "OnTriggerEnter", coin.collider);
 		Assert.Equal(1, ticks);
 		Assert.True(parent.animation.IsPlaying("CoinCollisionAnimation"));
-		Assert.Single(Engine.log, "PlayOneShot CoinGrab");
+		Assert.Single(Engine.log, e => e.EndsWith("CoinGrab"));
+		Assert.Contains("Play CoinGrab", Engine.log);
 		Frames(6);
 		Assert.Equal(46, coin.transform.eulerAngles.y, 3);
 		Frames(2);
@@ -394,5 +417,16 @@ public class LevelTests : EngineTest
 		Engine.log.Clear();
 		Engine.Frame();
 		Assert.Empty(Engine.log);
+
+		Engine.Reset();
+		Level();
+		GameObject blinkTimer = new GameObject("BlinkTimer");
+		blinkTimer.AddComponent<Timer>();
+		lifeBox = new GameObject().AddComponent<SpritesheetAnimation>();
+		Engine.Frame();
+		lifeBox.Animate(3, blinkTimer);
+		Frames(10, 0.1f);
+		Assert.False(GameController.isGameover);
+		Assert.Contains("DrawTexture life box2", Engine.log);
 	}
 }

@@ -53,6 +53,9 @@ public class VehicleTests : EngineTest
 		Mouse(onGas, true);
 		Assert.All(car.wheels, w => Assert.Equal(34.8f, w.GetComponent<WheelCollider>().motorTorque, 3));
 		Assert.Equal((10f, 10f), (Wheel(car, 0).steerAngle, car.frdisks[0].localRotation.eulerAngles.y));
+		Mouse(new Vector3(400, 400, 0), true);
+		Mouse(new Vector3(400, 400, 0), false);
+		Assert.Equal(0, Wheel(car, 2).motorTorque);
 		Mouse(onGas, false);
 		Assert.Equal(0, Wheel(car, 2).motorTorque);
 		Click(gearlevel, hcamera);
