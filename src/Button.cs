@@ -10,7 +10,7 @@ public class Button : MonoBehaviour {
 	public event System.Action TouchDown_Click_Event;
 	void  Start (){
 		Screen.orientation = ScreenOrientation.Landscape;
-		render = gameObject.GetComponent<SpriteRenderer> ().renderer as SpriteRenderer;
+		render = gameObject.GetComponent<SpriteRenderer> ();
 	}
 	void  Update (){
 

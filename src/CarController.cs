@@ -165,18 +165,18 @@ public class CarController : MonoBehaviour {
 
 
 
-					if (Input.GetMouseButton(0) && (hit.collider.gameObject as GameObject).name == "Gas") {
+					if (Input.GetMouseButton(0) && hit.collider.gameObject.name == "Gas") {
 						touchDown = true;
 						apply_gas=true;
 						apply_brakes=false;
 						}
 		            if (Input.GetMouseButtonDown(0) ){
-						if((hit.collider.gameObject as GameObject).name == "Break") {
+						if(hit.collider.gameObject.name == "Break") {
 		           			apply_brakes = true;
 							apply_gas = false;
 						
 						}
-						if((hit.collider.gameObject as GameObject).name == "Gearlevel"  ) {
+						if(hit.collider.gameObject.name == "Gearlevel"  ) {
 										if(isForwardGear){hit.collider.gameObject.animation.Play("GearDownAnimation");
                                                         
 										}
@@ -190,7 +190,7 @@ public class CarController : MonoBehaviour {
 						
 						if (Physics.Raycast(ray, out hit))
 						{
-							if((hit.collider.gameObject as GameObject).name == "Gas" || (hit.collider.gameObject as GameObject).name == "Break"){
+							if(hit.collider.gameObject.name == "Gas" || hit.collider.gameObject.name == "Break"){
 								
 								power=0;
 								brake=0;
@@ -225,18 +225,18 @@ public class CarController : MonoBehaviour {
 				{
 					if(t.phase ==TouchPhase.Began)
 		            	 {
-						if((hit.collider.gameObject as GameObject).name == "Gas")
+						if(hit.collider.gameObject.name == "Gas")
 						{
 							
 						apply_gas=true;
 						apply_brakes=false;
 						}
-						if((hit.collider.gameObject as GameObject).name == "Break") {
+						if(hit.collider.gameObject.name == "Break") {
 		           			 apply_brakes = true;
 							 apply_gas = false;
 							lights.SetActive(true);
 						}
-						if((hit.collider.gameObject as GameObject).name == "Gearlevel"  ) {
+						if(hit.collider.gameObject.name == "Gearlevel"  ) {
 										if(isForwardGear){hit.collider.gameObject.animation.Play("GearDownAnimation");
                                                         
 										}
@@ -248,7 +248,7 @@ public class CarController : MonoBehaviour {
 					}
 		                
 		            if (t.phase == TouchPhase.Ended ) {
-							if((hit.collider.gameObject as GameObject).name == "Gas" || (hit.collider.gameObject as GameObject).name == "Break"){
+							if(hit.collider.gameObject.name == "Gas" || hit.collider.gameObject.name == "Break"){
 								
 								lights.SetActive(false);
 								power=0;
@@ -271,7 +271,7 @@ public class CarController : MonoBehaviour {
 			for( ;touch<maxtouch && !isGameOver; touch++){
 							t = Input.GetTouch(touch);
 							ray = hcamera.ScreenPointToRay(t.position);
-							if (Physics.Raycast(ray, out hit)) {if((hit.collider.gameObject as GameObject).name == "Gas") 
+							if (Physics.Raycast(ray, out hit)) {if(hit.collider.gameObject.name == "Gas") 
 				           						{
 							           				 touchDown = true;
 							           				 break;
@@ -417,7 +417,7 @@ public class CarController : MonoBehaviour {
 					for (int i = 0; i < collision.contacts.Length; i++) {
 							ContactPoint contact = collision.contacts[i];
 							if(contact.thisCollider.tag == "Collider" || contact.otherCollider.tag == "Collider" ){
-									GameObject gameSchedular = GameObject.FindGameObjectWithTag ("GamePlay") as GameObject;
+									GameObject gameSchedular = GameObject.FindGameObjectWithTag ("GamePlay");
 									audio.PlayOneShot(crashsound);
 									break;
 					}
@@ -433,7 +433,7 @@ public class CarController : MonoBehaviour {
 			for (int i = 0; i < collision.contacts.Length; i++) {
 				ContactPoint contact = collision.contacts[i];
 				if(contact.thisCollider.tag == "Collider2" || contact.otherCollider.tag == "Collider2"){
-					GameObject gameSchedular = GameObject.FindGameObjectWithTag ("GamePlay") as GameObject;
+					GameObject gameSchedular = GameObject.FindGameObjectWithTag ("GamePlay");
 					break;
 				}
 			}

@@ -22,7 +22,7 @@ void OnCollisionEnter(Collision collision) {
 				ContactPoint contact = collision.contacts[i];
 			Debug.Log(contact.thisCollider.name + "     " +contact.thisCollider.tag + "     " + contact.otherCollider.name + "    "+ contact.otherCollider.tag); 
 				if(contact.thisCollider.tag == "Collider"){
-						GameObject gameSchedular = GameObject.FindGameObjectWithTag ("GamePlay") as GameObject;
+						GameObject gameSchedular = GameObject.FindGameObjectWithTag ("GamePlay");
 						isCollideEnter = true;
 						break;
 			}}
@@ -45,7 +45,7 @@ void OnCollisionEnter(Collision collision) {
 			this.tag = false;
 				}
 		if(this.tag && !this.isCollided){
-			GameObject gameSchedular = GameObject.FindGameObjectWithTag ("GamePlay") as GameObject;
+			GameObject gameSchedular = GameObject.FindGameObjectWithTag ("GamePlay");
 			this.isCollided = true;
 			}
 		else if (!this.tag){

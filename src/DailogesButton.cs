@@ -8,7 +8,7 @@ public class Dailogesbutton : MonoBehaviour {
 	private SpriteRenderer render;
 	private Camera hcamera;
 	void Start () {
-		render = gameObject.GetComponent<SpriteRenderer>().renderer as SpriteRenderer;
+		render = gameObject.GetComponent<SpriteRenderer>();
 		 for (int i = 0; i < Camera.allCamerasCount; i++)
 			{
 					if (Camera.allCameras[i].name == "hcamera")
@@ -26,11 +26,11 @@ public class Dailogesbutton : MonoBehaviour {
 			if(createRect().Contains(pos))
 			{
 				Debug.Log("Clicked");
-				render.sprite = (Sprite)texture2;
+				render.sprite = texture2;
 			}
 		}
 		else if(Input.GetMouseButtonUp(0)){
-				render.sprite = (Sprite)texture1;
+				render.sprite = texture1;
 				if(createRect().Contains(pos) && Touch_down_click != null){
 			Touch_down_click();
 		}

@@ -23,7 +23,7 @@ float time = 8.0f;
 						{time -= Time.deltaTime;
 						Passengers.transform.animation.Play();
 						Passengers.transform.animation["walking animation"].speed = 3.8f;
-						Passengers.transform.transform.Translate(0,0,0.2f* Time.deltaTime);
+						Passengers.transform.Translate(0,0,0.2f* Time.deltaTime);
 							}
 				if(!Passengers.transform.animation.IsPlaying("walking animation")){
 					Passengers.SetActive(false);

@@ -25,10 +25,10 @@ public class GameOverDialog
 
 		this.Button_Restart_onpause = (GUISkin)Resources.Load ("GUISkins/Game Play/Button_Restart_onpause", typeof(GUISkin));
 
-		this.rect = new Rect (Screen.width / 2 - Utils.getX ((float)dialog.width) / 2, 
-		                      Screen.height / 2 - Utils.getY ((float)dialog.height) / 2 - 20, 
-		                      Utils.getX ((float)dialog.width),
-		                      Utils.getY ((float)dialog.height) + 50);
+		this.rect = new Rect (Screen.width / 2 - Utils.getX (dialog.width) / 2, 
+		                      Screen.height / 2 - Utils.getY (dialog.height) / 2 - 20, 
+		                      Utils.getX (dialog.width),
+		                      Utils.getY (dialog.height) + 50);
 
 		button_next.label.fontSize = (int)Utils.getX (38);
 

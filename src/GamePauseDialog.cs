@@ -18,10 +18,10 @@ public class GamePauseDialog
 		this.button_mainmenu = (GUISkin)Resources.Load ("GUISkins/Game Play/Button_Menu", typeof(GUISkin));
 		this.button_resume = (GUISkin)Resources.Load ("GUISkins/Game Play/Button_Resume", typeof(GUISkin));
 
-		this.rect = new Rect (Screen.width / 2 - Utils.getX ((float)dialog.width) / 2, 
-		                      Screen.height / 2 - Utils.getY ((float)dialog.height) / 2 , 
-		                      Utils.getX ((float)dialog.width),
-		                      Utils.getY ((float)dialog.height));
+		this.rect = new Rect (Screen.width / 2 - Utils.getX (dialog.width) / 2, 
+		                      Screen.height / 2 - Utils.getY (dialog.height) / 2 , 
+		                      Utils.getX (dialog.width),
+		                      Utils.getY (dialog.height));
 
 	}
 	

@@ -11,7 +11,7 @@ public class MultiresolutionObject : MonoBehaviour
     private SpriteRenderer render;
   void Start () {
     Screen.orientation = ScreenOrientation.LandscapeLeft;
-    render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer> ().renderer;
+    render = gameObject.GetComponent<SpriteRenderer> ();
     float width = Screen.width;
     float height = Screen.height;
     

@@ -19,8 +19,8 @@ public class NoCoinsDialog {
 		this.button_morecoins = (GUISkin)Resources.Load ("GUISkins/Selection Screens/Button_GetMoreCoins", typeof(GUISkin));
 		this.button_later = (GUISkin)Resources.Load ("GUISkins/Selection Screens/Button_Later", typeof(GUISkin));
 
-		this.rect = new Rect (Screen.width / 2 - Utils.getX ((float)dialog.width) / 2, Screen.height / 2 - Utils.getY ((float)dialog.height) / 2, Utils.getX ((float)dialog.width),
-		                      Utils.getY ((float)dialog.height));
+		this.rect = new Rect (Screen.width / 2 - Utils.getX (dialog.width) / 2, Screen.height / 2 - Utils.getY (dialog.height) / 2, Utils.getX (dialog.width),
+		                      Utils.getY (dialog.height));
 	}
 	
 	public delegate void OnClickEvent();

@@ -19,10 +19,10 @@ public class RateUsDialog
 		this.button_sure = (GUISkin)Resources.Load ("GUISkins/RateUs/Button_Sure", typeof(GUISkin));
 		this.button_notNow = (GUISkin)Resources.Load ("GUISkins/RateUs/Button_NotNow", typeof(GUISkin));
 
-		this.rect = new Rect (Screen.width / 2 - Utils.getX ((float)dialog.width) / 2, 
-		                      Screen.height / 2 - Utils.getY ((float)dialog.height) / 2, 
-		                      Utils.getX ((float)dialog.width),
-		                      Utils.getY ((float)dialog.height));
+		this.rect = new Rect (Screen.width / 2 - Utils.getX (dialog.width) / 2, 
+		                      Screen.height / 2 - Utils.getY (dialog.height) / 2, 
+		                      Utils.getX (dialog.width),
+		                      Utils.getY (dialog.height));
 	}
 	
 	public delegate void OnClickEvent();

@@ -19,10 +19,10 @@ public class UnlockCarDialog
 		this.button_yes = (GUISkin)Resources.Load ("GUISkins/Game Play/Button_Yes", typeof(GUISkin));
 		this.button_no = (GUISkin)Resources.Load ("GUISkins/Game Play/Button_No", typeof(GUISkin));
 
-		this.rect = new Rect (Screen.width / 2 - Utils.getX ((float)dialog.width) / 2, 
-		                      Screen.height / 2 - Utils.getY ((float)dialog.height) / 2, 
-		                      Utils.getX ((float)dialog.width),
-		                      Utils.getY ((float)dialog.height));
+		this.rect = new Rect (Screen.width / 2 - Utils.getX (dialog.width) / 2, 
+		                      Screen.height / 2 - Utils.getY (dialog.height) / 2, 
+		                      Utils.getX (dialog.width),
+		                      Utils.getY (dialog.height));
 	}
 	
 	public delegate void OnClickEvent();

@@ -12,10 +12,10 @@ public class control_help
 		{
 		help_dailog = (Texture2D) Resources.Load ("Dialogs/help",typeof(Texture2D));
 		button_helpok =(GUISkin) Resources.Load ("GUISkins/Game Play/button_help_ok",typeof(GUISkin));
-		rect =new Rect (Screen.width / 2 - Utils.getX ((float)help_dailog.width) / 2, 
-		                                   Screen.height / 2 - Utils.getY ((float)help_dailog.height) / 2, 
-										   Utils.getX ((float)help_dailog.width),
-		                                   Utils.getY ((float)help_dailog.height));
+		rect =new Rect (Screen.width / 2 - Utils.getX (help_dailog.width) / 2, 
+		                                   Screen.height / 2 - Utils.getY (help_dailog.height) / 2, 
+										   Utils.getX (help_dailog.width),
+		                                   Utils.getY (help_dailog.height));
 		}
 
 	public delegate void OnClickEvent();

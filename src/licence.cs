@@ -28,10 +28,10 @@ public class licence
 		{
 		if (ishow)
 			{
-			 rec = new Rect (Screen.width / 2 - Utils.getX ((float)dailogue.width) / 2,
-			                Screen.height / 2 - Utils.getY ((float)dailogue.height) / 2,
-			                Utils.getX ((float)dailogue.width),
-			                Utils.getY ((float)dailogue.height));
+			 rec = new Rect (Screen.width / 2 - Utils.getX (dailogue.width) / 2,
+			                Screen.height / 2 - Utils.getY (dailogue.height) / 2,
+			                Utils.getX (dailogue.width),
+			                Utils.getY (dailogue.height));
 
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),transparent);
 			GUI.DrawTexture(rec,dailogue);
