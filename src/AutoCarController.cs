@@ -51,7 +51,7 @@ public class AutoCarController : MonoBehaviour
 		}
 
 			
-			if (apply_gas == false) {
+			if (!apply_gas) {
 					BrakesTheCAr ();
 			}
 			
@@ -88,7 +88,7 @@ public class AutoCarController : MonoBehaviour
 	}
 
 	void move(bool move){
-		if (move == true) {
+		if (move) {
 						rotation = Quaternion.LookRotation (temp.position - transform.position);
 						// Turns the body straight toward the waypoint at a rate of 2 × deltaTime,
 						// without using wheel steering.
@@ -99,7 +99,7 @@ public class AutoCarController : MonoBehaviour
 
 	void  CollidersPower (){
 		
-		power = power * enginePower * 1f;
+		power = power * enginePower;
 		
 		GetCollider(0).brakeTorque = 0 ;
 		GetCollider(1).brakeTorque = 0 ;

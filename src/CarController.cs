@@ -104,7 +104,7 @@ public class CarController : MonoBehaviour {
 			}
 		divider = 18;
 		enginePower = 58;
-		isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false;
+		isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
 		
 		
 		 sound_carIdle = (AudioClip)Resources.Load("Sounds/Car Idle", typeof(AudioClip));
@@ -323,13 +323,13 @@ public class CarController : MonoBehaviour {
 				
 					  breakpad.transform.localRotation = Quaternion.Euler(65,180,0);
 			rigidbody.centerOfMass = Center_of_Mass_Break; //Putting the cars center of mass on front to brake
-             brake = ((rigidbody.mass)*00.1f);  //Calculating the amount of brake needed to stop the car
+             brake = rigidbody.mass * 0.1f;  //Calculating the amount of brake needed to stop the car
 				
 		  }
 	    
    	
 	   	
-	       power =(power) * enginePower * 1;
+	       power = power * enginePower;
 		  if (PlayerPrefs.GetInt ("steering") == 0) { 
 								GetCollider (0).steerAngle = steer;
 								GetCollider (1).steerAngle = steer;
@@ -368,10 +368,10 @@ public class CarController : MonoBehaviour {
 
 				frdisks [0].localRotation = Quaternion.Euler (0, GetCollider (0).steerAngle, 0);
 				frdisks [1].localRotation = Quaternion.Euler (0, GetCollider (1).steerAngle, 0);
-				tyre [0].Rotate ((GetCollider (0)).rpm * 6 * Time.deltaTime, 0, 0);
-				tyre [1].Rotate ((GetCollider (1)).rpm * 6 * Time.deltaTime, 0, 0);
-				tyre [2].Rotate ((GetCollider (2)).rpm * 6 * Time.deltaTime, 0, 0);
-				tyre [3].Rotate ((GetCollider (3)).rpm * 6 * Time.deltaTime, 0, 0);
+				tyre [0].Rotate (GetCollider (0).rpm * 6 * Time.deltaTime, 0, 0);
+				tyre [1].Rotate (GetCollider (1).rpm * 6 * Time.deltaTime, 0, 0);
+				tyre [2].Rotate (GetCollider (2).rpm * 6 * Time.deltaTime, 0, 0);
+				tyre [3].Rotate (GetCollider (3).rpm * 6 * Time.deltaTime, 0, 0);
 
 	
 		
@@ -399,10 +399,10 @@ public class CarController : MonoBehaviour {
 			apply_brakes=false;
 			apply_gas = false;
 				
-			GetCollider (0).brakeTorque = (this.rigidbody.mass) *1 ;
-			GetCollider (1).brakeTorque = (this.rigidbody.mass) *1;
-			GetCollider (2).brakeTorque = (this.rigidbody.mass) *1;
-			GetCollider (3).brakeTorque = (this.rigidbody.mass) *1;
+			GetCollider (0).brakeTorque = this.rigidbody.mass;
+			GetCollider (1).brakeTorque = this.rigidbody.mass;
+			GetCollider (2).brakeTorque = this.rigidbody.mass;
+			GetCollider (3).brakeTorque = this.rigidbody.mass;
 			GetCollider (2).motorTorque = 0;
 			GetCollider (3).motorTorque = 0;	
 		}

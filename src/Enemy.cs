@@ -27,7 +27,7 @@ public class Enemy : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		CreateDeathScene ();
-		if(GameManager.isParked == true)
+		if(GameManager.isParked)
 		{
 			animator.SetBool("ToRun",true);
 			speed=Running;

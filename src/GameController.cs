@@ -405,7 +405,7 @@ public class GameController : MonoBehaviour {
 		Gamedialoge.SetActive(true);
 		Nextbutton.SetActive(false);
 		TimeScore.gameObject.SetActive(true);
-		TimeScore.text =  (PlayerPrefs.GetInt("time")).ToString()+" Sec";
+		TimeScore.text =  PlayerPrefs.GetInt("time").ToString()+" Sec";
 		MoneyScore.gameObject.SetActive(true);
 		MoneyScore.text = "0";
 		Time.timeScale = 0;
@@ -439,7 +439,7 @@ public class GameController : MonoBehaviour {
 		TimeScore.gameObject.SetActive(true);
 		MoneyScore.gameObject.SetActive(true);
 		MoneyScore.text = ScoreCalculate().ToString();
-		TimeScore.text =(PlayerPrefs.GetInt("time")).ToString()+" Sec";
+		TimeScore.text =PlayerPrefs.GetInt("time").ToString()+" Sec";
 		Time.timeScale = 0;
 	}
 	
@@ -455,7 +455,7 @@ public class GameController : MonoBehaviour {
 		Gamedialoge.GetComponent<SpriteRenderer>().sprite=civilianKilled;
 		Nextbutton.SetActive(false);
 		TimeScore.gameObject.SetActive(true);
-		TimeScore.text = (PlayerPrefs.GetInt("time")).ToString()+" Sec";
+		TimeScore.text = PlayerPrefs.GetInt("time").ToString()+" Sec";
 		MoneyScore.gameObject.SetActive(true);
 		MoneyScore.text = "0";
 		

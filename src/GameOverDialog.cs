@@ -79,7 +79,7 @@ public class GameOverDialog
 			
 			float position_next = Utils.getX(300) ;
 			
-			if (isGameOverWithCrash==false){
+			if (!isGameOverWithCrash){
 				
 				for (int i = 0; i < 3; i++) {
 					position_next += Utils.getX(70) ;
@@ -97,7 +97,7 @@ public class GameOverDialog
 				           (Application.loadedLevel-3)+"");
 			}
 			
-			if (Check == false){
+			if (!Check){
 
 					GUI.skin = button_mainmenu;
 				if (GUI.Button (new Rect (Utils.getX (205), Utils.getY (340), 
@@ -107,7 +107,7 @@ public class GameOverDialog
 					}
 			}
 				
-			if (Check == true) {
+			if (Check) {
 					GUI.skin = button_mainmenu;
 				if (GUI.Button (new Rect (Utils.getX (195), Utils.getY (340), 
 						                      Utils.getX (button_mainmenu.button.active.background.width), 
@@ -136,7 +136,7 @@ public class GameOverDialog
 				}
 			}	
 			
-			if (Check == true) {
+			if (Check) {
 				GUI.skin = Button_Restart_onpause;
 				if (GUI.Button (new Rect (pos + Utils.getX(-0.1f), Utils.getY (340), 
 						                      Utils.getX (Button_Restart_onpause.button.active.background.width), 
@@ -145,7 +145,7 @@ public class GameOverDialog
 					}
 				}
 				
-				if (Check == false) {
+				if (!Check) {
 					GUI.skin = button_restart;
 					if (GUI.Button (new Rect (pos - Utils.getX(25), Utils.getY (340), 
 						                      Utils.getX (button_restart.button.active.background.width), 

@@ -73,7 +73,7 @@ public class MainMenuScene : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if (Input.GetKeyDown(KeyCode.Escape) == true && Application.platform==RuntimePlatform.Android)
+		if (Input.GetKeyDown(KeyCode.Escape) && Application.platform==RuntimePlatform.Android)
 		{
 			AdMob.showInterstitial();
 				exitClassObject.Call ("ShowExitDialog");

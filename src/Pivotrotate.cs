@@ -10,11 +10,11 @@ public class Pivotrotate : MonoBehaviour {
 
 	void Update () {
 
-		if (CameraMove == true) {
+		if (CameraMove) {
 
 		}
 
-		if (CameraMovefront == true) {
+		if (CameraMovefront) {
 			CameraMovefront=false;
 		}
 	}

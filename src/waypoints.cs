@@ -23,7 +23,7 @@ public class waypoints : MonoBehaviour {
 
     void Update()
     {
-        rigidbody.AddForce((30000f)*(-Vector3.up));
+        rigidbody.AddForce(30000f * -Vector3.up);
         fwd = transform.TransformDirection(Vector3.forward);
         temp = target[waypoint];
         // Look 25 units ahead; only a hit tagged Collider stops the car, other hits keep it
