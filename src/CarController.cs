@@ -41,7 +41,7 @@ public class CarController : MonoBehaviour {
 		public  float  totalRotation;
 		private bool reachedMaxRotation = false;
 		private bool isMouseUp = false;
-		private int platform;
+		private RuntimePlatform platform;
 		private RaycastHit hitt;
 		public int i;
 		public GameObject lights;
@@ -70,7 +70,7 @@ public class CarController : MonoBehaviour {
 		isForwardGear = true;
 		apply_gas = false;
 		apply_brakes = false;
-		platform = (int)Application.platform; // check our platform
+		platform = Application.platform; // check our platform
 		carscript = (CarController)transform.GetComponent("CarController");
 		flag = false;
 		isGameStart=false;
@@ -150,7 +150,7 @@ public class CarController : MonoBehaviour {
 		Touch t;
 		int maxtouch =Input.touchCount;
 		if(maxtouch == 0){
-				if(platform == 11 || platform == 8 || !Input.GetMouseButton(0)){
+				if(platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer || !Input.GetMouseButton(0)){
 	                    power = 0.0f;
 						brake = 0;
 						apply_brakes=false;
@@ -158,7 +158,7 @@ public class CarController : MonoBehaviour {
 		}
 
 		touchDown = false;
-		if(platform ==0 || platform == 7 ){
+		if(platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor ){
 			 ray = hcamera.ScreenPointToRay(Input.mousePosition);
 				if (Physics.Raycast(ray, out hit)) {
 		
