@@ -114,8 +114,7 @@ public class GameController : MonoBehaviour {
 		Sp = GameObject.Find("Names").GetComponent<SpriteRenderer>();
 		// Scene 0 is the main menu, scene 1 is level selection, and levels start at scene 2. Scene
 		// 2 therefore loads "Names/l0".
-		Sprite tp= (Sprite)Resources.Load("Names/l" + (Application.loadedLevel-2) , typeof(Sprite));
-		Sp.sprite=tp;
+		Sp.sprite= (Sprite)Resources.Load("Names/l" + (Application.loadedLevel-2) , typeof(Sprite));
 		// Slides in to x 7.06 over 2.5 s. MoveBack is then called on this object and slides it out
 		// to 20.9.
 		iTween.MoveTo(Sp.gameObject,iTween.Hash("x", 7.06f, "time", 2.5f, "easetype",iTween.EaseType.easeInOutElastic
@@ -470,7 +469,6 @@ public class GameController : MonoBehaviour {
 	}
 	void SetDirectionalLight()
 	{
-		Light a = GameObject.Find("Directional light").light;
-		a.intensity = 0.8f;
+		GameObject.Find("Directional light").light.intensity = 0.8f;
 	}
 }

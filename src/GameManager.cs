@@ -86,8 +86,6 @@ public class GameManager : MonoBehaviour {
 	{
 		
 
-		Vector3 direction = (policeCar.transform.position - policeMan.transform.position).normalized;
-		float angle = Vector3.Dot(direction, policeCar.transform.right);
 		float dist = Vector3.Distance( policeMan.transform.position, policeCar.transform.position);
 		
 		
@@ -103,8 +101,6 @@ public class GameManager : MonoBehaviour {
 	}
 	void PoliceCarDetection()
 	{
-		Ray ray = controllerCamera.camera.ScreenPointToRay(Input.mousePosition);
-
 		RaycastHit hit;
 		// Casts 20 units straight down from the car. The !SwitchView.activeSelf test keeps this
 		// from re-triggering once the button is up, and isParked stops later checks.

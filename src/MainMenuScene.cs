@@ -65,8 +65,7 @@ public class MainMenuScene : MonoBehaviour
 		
  	void LikeUS() 
 	{
-		string temp  = "market://details?id=" + AdNetworkID_Android.PACKAGE_NAME;
-		Application.OpenURL(temp);
+		Application.OpenURL("market://details?id=" + AdNetworkID_Android.PACKAGE_NAME);
 	}
 
 

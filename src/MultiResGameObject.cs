@@ -10,12 +10,10 @@ public class MultiResGameObject : MonoBehaviour
     float height = Screen.height;
     
     float mainX = this.transform.localScale.x;
-    float mainY = this.transform.localScale.y;
     
     // The factor is 480/800 times the aspect ratio, so on an 800x480 screen it is 0.6 * 1.667 = 1
     // and nothing changes.
     float newX = ((mainX * 480f) / 800f) * (width / height);
-    float newY = ((mainY * 800f) / 480f) * (width / height);
     
     if(MultiresScale)
     {

@@ -16,24 +16,11 @@ public class MultiresolutionObject : MonoBehaviour
     float height = Screen.height;
     
     float mainX = this.transform.localScale.x;
-    float mainY = this.transform.localScale.y;
-    
-    float newX = ((mainX * 480f) / 800f) * (height / width);
-    float newY = ((mainY * 480f) / 800f) * (height / width);
-    
-    float newX2 = ((mainX * 480f) / 800f) * (width / height);
-    float newY2 = ((mainY * 480f) / 800f) * (width / height);
-    
-    float newSpriteXheight = ((mainX * 800f) / 480f) * (width / height);    
-    float newSpriteYheight = ((mainX * 800f) / 480f) * (height / width);
-    
-    float newSpriteXheight2 = ((mainY * 800f) / 480f) * (width / height);    
-    float newSpriteYheight2 = ((mainY * 800f) / 480f) * (height / width);
-
+    float newX = ((mainX * 480f) / 800f) * (width / height);
 
     // Only x scale and x position change; on a 1280x720 screen the factor is 0.6 * 1.778, about
     // 1.067.
-    transform.localScale = new Vector3(newX2, transform.localScale.y, transform.localScale.z);
+    transform.localScale = new Vector3(newX, transform.localScale.y, transform.localScale.z);
 
     float newXpos = (transform.localPosition.x * 480f) / 800f * width / height;
     transform.localPosition = new Vector3(newXpos, transform.localPosition.y, transform.localPosition.z);
