@@ -30,31 +30,31 @@ public class MoveAround : MonoBehaviour
   void FixedUpdate () 
   {   
     Vector3 position = transform.position;
-    float deltaZ = 0;
     float deltaX = 0;
+    float deltaZ = 0;
     if(joyStickLeft.position.x < 0)
     {
-      deltaZ -= .1f;
+      deltaX -= .1f;
       animation.Play ("Take 001");
     }      
 
     if(joyStickLeft.position.x > 0) {
-      deltaZ += .1f;
+      deltaX += .1f;
       animation.Play ("Take 001");
     }
     
     if(joyStickLeft.position.y < 0)
-      deltaX -= .1f; 
+      deltaZ -= .1f; 
 
     if(joyStickLeft.position.y > 0) {
       animation.Play ("Take 001");
-      deltaX += .1f;
+      deltaZ += .1f;
     }
     
     // Stick x moves the object along world x and stick y moves it along world z, in fixed steps
     // per physics tick whatever the deflection.
-    position.x = position.x + deltaZ;
-    position.z = position.z + deltaX;
+    position.x = position.x + deltaX;
+    position.z = position.z + deltaZ;
 
 
     
@@ -71,11 +71,11 @@ public class MoveAround : MonoBehaviour
   /// </summary>
   private float joyStickInput(Joystick jstick)
   {
-    Vector2 tmp = new Vector2(Mathf.Abs(jstick.position.x), Mathf.Abs(jstick.position.y));
+    Vector2 deflection = new Vector2(Mathf.Abs(jstick.position.x), Mathf.Abs(jstick.position.y));
     int xsign = jstick.position.x > 0 ? 1 : -1;
     int ysign = jstick.position.y > 0 ? 1 : -1;
     
-    return tmp.x > tmp.y ? tmp.x * xsign : tmp.y * ysign;
+    return deflection.x > deflection.y ? deflection.x * xsign : deflection.y * ysign;
   }
   
 }

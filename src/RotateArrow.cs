@@ -35,14 +35,14 @@ public class RotateArrow : MonoBehaviour {
 				// LeftRect and RightRect are rebuilt in OnGUI, so touches are tested against the
 				// last drawn layout.
 				if (LeftRect.Contains(fingerPos)){
-  			  right = true;
-  			  left = false;
+  			  left = true;
+  			  right = false;
   			  steerFinger = t.fingerId;
   				}
 
   				if (RightRect.Contains(fingerPos)){
-  			  left = true;
-  			  right = false;
+  			  right = true;
+  			  left = false;
   			  steerFinger = t.fingerId;
   			   }
 		  }
@@ -51,13 +51,13 @@ public class RotateArrow : MonoBehaviour {
 		  {
   			// The steering finger may have slid off its button, so it also clears wherever it lifts.
   			if (LeftRect.Contains(fingerPos) || t.fingerId == steerFinger){
-  			  right = false;
+  			  left = false;
   			  Steeringtemp = 0;
   			  SteeringEular = 0;
   			 }
  
  				if (RightRect.Contains(fingerPos) || t.fingerId == steerFinger){
-  			  left = false;
+  			  right = false;
   				Steeringtemp = 0;
   				SteeringEular = 0;
   				}
@@ -66,11 +66,11 @@ public class RotateArrow : MonoBehaviour {
 		
 		// A held button moves the value 0.1 per frame, so reaching about ±1 from 0 takes about ten
 		// frames; lifting the finger resets it to 0.
-		if(left && Steeringtemp <= 1.0f){
+		if(right && Steeringtemp <= 1.0f){
 			Steeringtemp +=0.1f;
 			SteeringEular = Steeringtemp;
 		}
-	 	if (right && Steeringtemp > -1.0f){
+	 	if (left && Steeringtemp > -1.0f){
 			Steeringtemp -= 0.1f;
 			SteeringEular = Steeringtemp;
 		}			
