@@ -4,7 +4,7 @@ using UnityEngine;
 public class CollisionDetection : MonoBehaviour {
 		private bool isCollided;
 		private bool  isCollideEnter;
-		private bool tag;
+		private bool isTouchingCollider;
 		
 		public CollisionDetection(){}
 		
@@ -39,16 +39,16 @@ void OnCollisionEnter(Collision collision) {
 				ContactPoint contact = collision.contacts[i];
 					
 					if(contact.thisCollider.tag == "Collider"){
-						this.tag = true;
+						this.isTouchingCollider = true;
 						break;
 					}
-			this.tag = false;
+			this.isTouchingCollider = false;
 				}
-		if(this.tag && !this.isCollided){
+		if(this.isTouchingCollider && !this.isCollided){
 			GameObject gameSchedular = GameObject.FindGameObjectWithTag ("GamePlay");
 			this.isCollided = true;
 			}
-		else if (!this.tag){
+		else if (!this.isTouchingCollider){
 				this.isCollided = false;
 }
 }
