@@ -82,19 +82,19 @@ public class CarController : MonoBehaviour {
 		gas.transform.localScale = new Vector3(4,4,4);
 		Vector3 pos = Camera.main.WorldToScreenPoint(gas.transform.position); 
 		pos.x = Screen.width - Utils.getX(70);
-		Vector3 wordPos = Camera.main.ScreenToWorldPoint(pos);
-		gas.transform.position = wordPos;
+		Vector3 worldPos = Camera.main.ScreenToWorldPoint(pos);
+		gas.transform.position = worldPos;
 		tank = GameObject.Find("bus1");
 		
 		pos = Camera.main.WorldToScreenPoint(breakpad.transform.position); 
 		pos.x = Screen.width - Utils.getX(180);
-		wordPos = Camera.main.ScreenToWorldPoint(pos);
-		breakpad.transform.position = wordPos;
+		worldPos = Camera.main.ScreenToWorldPoint(pos);
+		breakpad.transform.position = worldPos;
 		
 		pos = Camera.main.WorldToScreenPoint(GameObject.Find("gear").transform.position); 
 		pos.x = Screen.width - Utils.getX(80);
-		wordPos = Camera.main.ScreenToWorldPoint(pos);
-		GameObject.Find("gear").transform.position = wordPos;
+		worldPos = Camera.main.ScreenToWorldPoint(pos);
+		GameObject.Find("gear").transform.position = worldPos;
 		for (int i = 0; i < Camera.allCamerasCount; i++)
 			{
 					if (Camera.allCameras[i].name == "hcamera")

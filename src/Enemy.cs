@@ -10,16 +10,16 @@ public class Enemy : MonoBehaviour {
 	public GameObject[] Waypoints;		
 	public Vector3 temp;
 	public float speed;		//store value for speed
-	private int counter;	
+	private int waypointIndex;	
 	Animator animator;
-	Vector3 positions;
+	Vector3 movement;
 	float Running;
 	public GameObject Enemyprefab;
 	public GameObject EnemyMan;
 	// Use this for initialization
 	void Start () {
 		cc=  transform.GetComponent<CharacterController> ();
-		counter = 0;
+		waypointIndex = 0;
 		animator=transform.GetComponent<Animator>();
 		Running=6;
 	}
@@ -32,25 +32,25 @@ public class Enemy : MonoBehaviour {
 			animator.SetBool("ToRun",true);
 			speed=Running;
 		}
-		positions = transform.forward * speed * Time.deltaTime ;
+		movement = transform.forward * speed * Time.deltaTime ;
 		//To focus object to concern waypoint 
-		temp = new Vector3(Waypoints[counter].transform.position.x,transform.position.y, Waypoints[counter].transform.position.z);
+		temp = new Vector3(Waypoints[waypointIndex].transform.position.x,transform.position.y, Waypoints[waypointIndex].transform.position.z);
 
 		//To give rotation angle
 		transform.LookAt(temp); 	
 		// Gravity must be added to this frame's move before cc.Move uses it.
 		Addgravity();
-		cc.Move(positions);	 			
+		cc.Move(movement);	 			
 
 		//Just to jump over waypoint after reaching a particular distance from waypoint
 		if(Vector3.Distance(transform.position, temp) < 1.5f)
 		{
-			if(counter == Waypoints.Length-1)	
+			if(waypointIndex == Waypoints.Length-1)	
 			{
-				counter = 0;
+				waypointIndex = 0;
 			}
 			else
-				counter ++;
+				waypointIndex ++;
 		}
 	}
 	void Addgravity()
@@ -58,7 +58,7 @@ public class Enemy : MonoBehaviour {
 		if(!cc.isGrounded)
 		{
 			// Pulls down by deltaTime*10 per airborne frame; nothing builds up between frames.
-			positions.y -=Time.deltaTime*10	;
+			movement.y -=Time.deltaTime*10	;
 		}
 	}
 	void CreateDeathScene()

@@ -32,7 +32,7 @@ public class GameController : MonoBehaviour {
 	public AudioClip TouchSound;
 	public AudioClip Fail;
 	public AudioClip Win;
-	Timer t;
+	Timer timer;
 	bool showads;
 	GameObject Siren;
 	bool sirenPlayed;
@@ -298,9 +298,9 @@ public class GameController : MonoBehaviour {
 	void CreateTimer()
 	{
 		GameObject TimerObj = new GameObject ("TimerGame");
-		t = TimerObj.AddComponent<Timer> ();
-		t.SetTimeDuration (timePerLevel[Application.loadedLevel-2]);
-		t.Start();
+		timer = TimerObj.AddComponent<Timer> ();
+		timer.SetTimeDuration (timePerLevel[Application.loadedLevel-2]);
+		timer.Start();
 		Debug.Log("Timer Start");		
 	}
 	
@@ -365,7 +365,7 @@ public class GameController : MonoBehaviour {
 			StartCoroutine(TimesUp());
 			isGameover=true;
 			showads=true;
-			t.pause();
+			timer.pause();
 			audio.PlayOneShot(Fail);
 		}
 		if(val==2)
@@ -374,7 +374,7 @@ public class GameController : MonoBehaviour {
 			StartCoroutine(GameComplete());
 			isGameover=true;
 			showads=true;
-			t.pause();
+			timer.pause();
 			audio.PlayOneShot(Win);
 		}
 
@@ -384,7 +384,7 @@ public class GameController : MonoBehaviour {
 			StartCoroutine(CivilianKilled());
 			isGameover=true;
 			showads=true;
-			t.pause();
+			timer.pause();
 			audio.PlayOneShot(Fail);
 		}
 		if(showads&& Application.platform==RuntimePlatform.Android)
@@ -417,7 +417,7 @@ public class GameController : MonoBehaviour {
 		{
 			ChartboostSDK.CBExternal.showInterstitial(ChartboostSDK.CBLocation.Default);
 		}
-		t.pause();
+		timer.pause();
 		// "levels" counts unlocked levels, and scene N is level N-1. Only finishing the highest
 		// unlocked level unlocks the next. With levels=3, scene 4 raises it to 4 but scene 3 does
 		// not.
@@ -449,7 +449,7 @@ public class GameController : MonoBehaviour {
 		{
 			ChartboostSDK.CBExternal.showInterstitial(ChartboostSDK.CBLocation.Default);
 		}
-		t.pause();
+		timer.pause();
 		Gamedialoge.SetActive(true);
 		Gamedialoge.GetComponent<SpriteRenderer>().sprite=civilianKilled;
 		Nextbutton.SetActive(false);

@@ -14,7 +14,7 @@ public class GameOverDialog
 	private Rect rect;
 	Texture2D animation;
 	int crash;
-	bool Check = false ;
+	bool isComplete = false ;
 	
 	public GameOverDialog ()
 	{
@@ -51,7 +51,7 @@ public class GameOverDialog
 			this.dialog = (Texture2D)Resources.Load ("Game Over/gameover dialog", typeof(Texture2D));
 		} else if (crash == 1) {
 			this.dialog = (Texture2D)Resources.Load ("Game Over/gamecomplete dialog", typeof(Texture2D));
-			Check = true ;
+			isComplete = true ;
 						
 		} else if (crash == 2) {
 			this.dialog = (Texture2D)Resources.Load ("Game Over/timeup dialog", typeof(Texture2D));
@@ -97,7 +97,7 @@ public class GameOverDialog
 				           (Application.loadedLevel-3)+"");
 			}
 			
-			if (!Check){
+			if (!isComplete){
 
 					GUI.skin = button_mainmenu;
 				if (GUI.Button (new Rect (Utils.getX (205), Utils.getY (340), 
@@ -107,7 +107,7 @@ public class GameOverDialog
 					}
 			}
 				
-			if (Check) {
+			if (isComplete) {
 					GUI.skin = button_mainmenu;
 				if (GUI.Button (new Rect (Utils.getX (195), Utils.getY (340), 
 						                      Utils.getX (button_mainmenu.button.active.background.width), 
@@ -136,7 +136,7 @@ public class GameOverDialog
 				}
 			}	
 			
-			if (Check) {
+			if (isComplete) {
 				GUI.skin = Button_Restart_onpause;
 				if (GUI.Button (new Rect (pos + Utils.getX(-0.1f), Utils.getY (340), 
 						                      Utils.getX (Button_Restart_onpause.button.active.background.width), 
@@ -145,7 +145,7 @@ public class GameOverDialog
 					}
 				}
 				
-				if (!Check) {
+				if (!isComplete) {
 					GUI.skin = button_restart;
 					if (GUI.Button (new Rect (pos - Utils.getX(25), Utils.getY (340), 
 						                      Utils.getX (button_restart.button.active.background.width), 

@@ -64,34 +64,34 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 		audio.PlayOneShot(sound_touch);
 	}
 	
-	public void CheckLevelLocked(int temp)
+	public void CheckLevelLocked(int index)
 	{
 		Debug.Log(unlockedLevels);
 		audio.PlayOneShot(sound_touch);
-	// i is zero-based, so level i+1 is open when i < unlockedLevels. It loads scene i+2 because
-	// scenes 0 and 1 are the menus. For example, i=0 loads scene 2.
-	if(temp<unlockedLevels)
+	// index is zero-based, so level index+1 is open when index < unlockedLevels. It loads scene
+	// index+2 because scenes 0 and 1 are the menus. For example, index 0 loads scene 2.
+	if(index<unlockedLevels)
 			{
 				
 			if(Application.platform==RuntimePlatform.Android&&!Application.isEditor){
 					
 				}
-					PlayerPrefs.SetInt("level",temp+1);
+					PlayerPrefs.SetInt("level",index+1);
 					PlayerPrefs.Save();
 					loading.SetActive(true);
-					Application.LoadLevel(temp+2);
+					Application.LoadLevel(index+2);
 			
 			}
 		else{
-			Debug.Log(temp);
+			Debug.Log(index);
 		}
 	}
 	
 	//code to required lock for each level
-	public void LevelLockDisplay(int temp)
+	public void LevelLockDisplay(int unlockedCount)
 	{
 		// Locks from the unlocked count onward: with 3 unlocked, Locks[3] and above are shown.
-		for(int i=temp;i< Locks.Length;i++)
+		for(int i=unlockedCount;i< Locks.Length;i++)
 		{
 			Locks[i].SetActive(true);
 		}

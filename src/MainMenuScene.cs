@@ -93,11 +93,11 @@ public class MainMenuScene : MonoBehaviour
 				if(hit.collider.gameObject == FeedBack && !isDisable)
 				{
 					audio.PlayOneShot(Click);
-					AndroidJavaClass class1 = new AndroidJavaClass("com.oas.emailcompose.EmailActivity"); 
+					AndroidJavaClass emailClass = new AndroidJavaClass("com.oas.emailcompose.EmailActivity"); 
 	
-					AndroidJavaObject obj1 = class1.CallStatic<AndroidJavaObject> ("instance");
+					AndroidJavaObject emailObject = emailClass.CallStatic<AndroidJavaObject> ("instance");
 					
-					obj1.Call("sendEmail" ,new object[4] {AdNetworkID_Android.EMAIL_SUBJECT , AdNetworkID_Android.PACKAGE_NAME , AdNetworkID_Android.EMAIL_VERSION , AdNetworkID_Android.EMAIL_ID} );
+					emailObject.Call("sendEmail" ,new object[4] {AdNetworkID_Android.EMAIL_SUBJECT , AdNetworkID_Android.PACKAGE_NAME , AdNetworkID_Android.EMAIL_VERSION , AdNetworkID_Android.EMAIL_ID} );
 
 						}
 				if(hit.collider.gameObject == MoreApps && !isDisable)

@@ -4,7 +4,7 @@ public class PoliceScript : MonoBehaviour {
 	public Joystick joyStickLeft;
      RaycastHit hit;
 	CharacterController cc;
-	Vector3 positions ;
+	Vector3 movement ;
 	public float speed;
 	float RunningSpeed;
 
@@ -25,17 +25,17 @@ public class PoliceScript : MonoBehaviour {
 		// Stick y between 0 and 0.7 walks, above 0.7 runs, and below 0 walks backward.
 		if (joyStickLeft.position.y > 0.0f && joyStickLeft.position.y <0.7f) 
 		{
-			positions = transform.forward * speed * Time.deltaTime;
+			movement = transform.forward * speed * Time.deltaTime;
 				transform.animation["walk"].speed=1f;
 		   transform.animation.Play ();
 		}
 		if(joyStickLeft.position.y > 0.7f)
 		{
-			positions = transform.forward * RunningSpeed * Time.deltaTime;
+			movement = transform.forward * RunningSpeed * Time.deltaTime;
 			transform.animation.Play("Run");
 		}
 		if (joyStickLeft.position.y <0.0f)
-		{	positions = transform.forward * -speed * Time.deltaTime; 
+		{	movement = transform.forward * -speed * Time.deltaTime; 
 		   transform.animation.Play ();
 		}
 		else if(joyStickLeft.position.y == 0.0f)
@@ -52,14 +52,14 @@ public class PoliceScript : MonoBehaviour {
 		
 		Addgravity ();
 		
-		cc.Move(positions);
+		cc.Move(movement);
 		// Cleared after each Move so neither the step nor gravity carries into the next frame.
-		positions=Vector3.zero;
+		movement=Vector3.zero;
 	}
 	
 	void Addgravity (){
 		if (! cc.isGrounded) { 
-				positions.y-= Time.deltaTime*10;
+				movement.y-= Time.deltaTime*10;
 		}
 	}
 

@@ -5,7 +5,7 @@ public class SpritesheetAnimation : MonoBehaviour
 	private Texture2D texture1;
 	private Texture2D texture2;
 	private Texture2D mainTexture;
-	private Timer time;
+	private Timer timer;
 	private int index;
 	private GameObject timeGameObject;
 	private int totalAnimationRounds;
@@ -36,15 +36,15 @@ public class SpritesheetAnimation : MonoBehaviour
 	{
 		totalAnimationRounds = animation_round;
 		timeGameObject = (GameObject)Instantiate(prefab_timer,Vector3.zero,Quaternion.identity);
-		time = (Timer)timeGameObject.GetComponent("Timer");
-		time.SetTimeDuration(0.2f);
+		timer = (Timer)timeGameObject.GetComponent("Timer");
+		timer.SetTimeDuration(0.2f);
 		index = 0;
 		currentAnimationRound = 0;
 		start = true;
 	}
 	void Update () 
 	{
-		if(time!=null && isActive && time.Toggle())
+		if(timer!=null && isActive && timer.Toggle())
 		{
 			if(index == 0)
 			{
@@ -58,7 +58,7 @@ public class SpritesheetAnimation : MonoBehaviour
 				mainTexture = texture1;
 			}
 			// With animation_round 3 this is reached on the seventh swap, about 1.4 s in; once the
-			// timer object is destroyed, time compares equal to null and Update stops swapping.
+			// timer object is destroyed, timer compares equal to null and Update stops swapping.
 			if(currentAnimationRound>totalAnimationRounds)
 			{
 				start = false;

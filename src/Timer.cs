@@ -40,8 +40,8 @@ public class Timer : MonoBehaviour {
 
 		if(!isPaused && !GameController.isGameover) {
 			// Shows time left; with 60 s for this level and 15 s elapsed it shows 45.
-			int disPlayTimer = GameController.timePerLevel[Application.loadedLevel-2] - (int)seconds;
-			TM.text =  disPlayTimer.ToString();
+			int timeLeft = GameController.timePerLevel[Application.loadedLevel-2] - (int)seconds;
+			TM.text =  timeLeft.ToString();
 			PlayerPrefs.SetInt("time",(int)seconds);
 		}
 	}
