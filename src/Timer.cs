@@ -97,27 +97,27 @@ public class Timer : MonoBehaviour {
 	/// </summary>
 	public int GetElapsedTime() {
 		if (!isPaused) {
-			seconds = (Time.timeSinceLevelLoad - start - paused_seconds);
-			return (int)(seconds);
+			seconds = Time.timeSinceLevelLoad - start - paused_seconds;
+			return (int)seconds;
 		}
 		else {
-			return (int)(seconds);
+			return (int)seconds;
 		}
 	}
 	
 	public float GetElapsedSeconds() {
 		if (!isPaused) {
-			seconds = (Time.timeSinceLevelLoad - start - paused_seconds);
-			return (float)(seconds);
+			seconds = Time.timeSinceLevelLoad - start - paused_seconds;
+			return (float)seconds;
 		}
 		else {
-			return (float)(seconds);
+			return (float)seconds;
 		}
 	}
 	
 	public bool Toggle(){
 		if(!isPaused){
-			seconds = (Time.timeSinceLevelLoad - start - paused_seconds);
+			seconds = Time.timeSinceLevelLoad - start - paused_seconds;
 			// Rebases on the actual reading, so with timeDelay 0.2 and frames at 0.25 and 0.5 it
 			// fires at both.
 			if((seconds-startTime)>=timeDelay){startTime=seconds;return true;}
