@@ -52,7 +52,7 @@ public class AutoCarController : MonoBehaviour
 
 			
 			if (!apply_gas) {
-					BrakesTheCAr ();
+					BrakeTheCar ();
 			}
 			
 			if (apply_gas) {
@@ -113,7 +113,7 @@ public class AutoCarController : MonoBehaviour
 
 	}
 	
-	void  BrakesTheCAr() {
+	void  BrakeTheCar() {
 		
 		GetCollider(0).motorTorque = 0 ;
 		GetCollider(1).motorTorque = 0 ;

@@ -63,20 +63,20 @@ public class waypoints : MonoBehaviour {
 
     private Vector3 forRay;
 
-    private Vector3 f;
+    private Vector3 forward;
 
     void move(bool move)
     {
         if (move)
         {
-            f = transform.TransformDirection(Vector3.forward);
+            forward = transform.TransformDirection(Vector3.forward);
             rotation = Quaternion.LookRotation(temp.position - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 2);
             // Fixed step of 0.2 units per frame, not scaled by frame time.
-            transform.position += f * .2f;
-            foreach (Transform cog in tyres)
+            transform.position += forward * .2f;
+            foreach (Transform tyre in tyres)
             {
-                cog.Rotate(3.05f, 0, 0);
+                tyre.Rotate(3.05f, 0, 0);
             }
         }
 
