@@ -8,8 +8,8 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum LoopType { none, loop }
-	public enum EaseType { linear, easeInOutElastic }
+	public enum LoopType { loop }
+	public enum EaseType { easeInOutElastic }
 
 	static readonly List<iTween> running = new List<iTween>();
 	string kind;

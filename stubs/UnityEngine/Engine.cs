@@ -186,7 +186,7 @@ namespace UnityEngine
 
 	public enum KeyCode { C = 99, R = 114, Escape = 27 }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{

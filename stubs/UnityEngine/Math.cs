@@ -171,7 +171,6 @@ namespace UnityEngine
 	{
 		public static Color red => new Color(1, 0, 0, 1);
 		public static Color white => new Color(1, 1, 1, 1);
-		public static Color blue => new Color(0, 0, 1, 1);
 	}
 
 	public record struct Rect(float x, float y, float width, float height)

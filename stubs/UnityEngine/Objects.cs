@@ -140,7 +140,6 @@ namespace UnityEngine
 		public Animation animation => gameObject.animation;
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Collider collider => gameObject.collider;
-		public Renderer renderer => GetComponent<Renderer>();
 	}
 
 	public class Behaviour : Component

@@ -235,9 +235,7 @@ namespace UnityEngine
 		public Color color;
 	}
 
-	public class Renderer : Component { }
-
-	public class SpriteRenderer : Renderer
+	public class SpriteRenderer : Component
 	{
 		public Sprite sprite;
 	}
